@@ -18,7 +18,7 @@ public class BotColliderMove : MonoBehaviour
     private void OnTriggerEnter2D(Collider2D other)
     {
         // Both this bot and the other player must be vulnerable.
-        if (other.gameObject.tag == "Player" && gameObject.GetComponentInParent<BotDeath>().isInvincible == false && other.gameObject.GetComponent<BotDeath>().isInvincible == false)
+        if (other.gameObject.tag == "Player" && gameObject.GetComponentInParent<BotDeath>().isInvincible == false && other.gameObject.GetComponent<BotDeath>()?.isInvincible != true)
         {
             // Values are 0..2, so two of three entries store this target.
             int choice = Random.Range(0, 3);

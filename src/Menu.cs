@@ -98,15 +98,15 @@ public class Menu : MonoBehaviour
         menuPrincipal.SetActive(true);
         menuSkins.SetActive(false);
         //隐藏opciones
-        GameObject.Find("Boton Rate").SetActive(false);
-        GameObject.Find("InputField").SetActive(false);
-        GameObject.Find("No Ads").SetActive(false);
-        GameObject.Find("Boton Privacy Policy").SetActive(false);
-        GameObject.Find("Twitter").SetActive(false);
-        GameObject.Find("Instagram").SetActive(false);
-        GameObject.Find("YouTube").SetActive(false);
-        GameObject.Find("CUPON").SetActive(false);
-        GameObject.Find("Boton Rate").SetActive(false);                 // 隐藏5顆星
+        GameObject.Find("Boton Rate")?.SetActive(false);
+        GameObject.Find("InputField")?.SetActive(false);
+        GameObject.Find("No Ads")?.SetActive(false);
+        GameObject.Find("Boton Privacy Policy")?.SetActive(false);
+        GameObject.Find("Twitter")?.SetActive(false);
+        GameObject.Find("Instagram")?.SetActive(false);
+        GameObject.Find("YouTube")?.SetActive(false);
+        GameObject.Find("CUPON")?.SetActive(false);
+        GameObject.Find("Boton Rate")?.SetActive(false);                 // 隐藏5顆星
 
         if (menuPrincipal.transform.Find("OPCIONES/Panel/Boton Rate"))
         {
