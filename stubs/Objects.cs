@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -29,17 +28,16 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => (object)o != null && o.Alive;
 
         /// <summary>Copies a prefab tree (or any object tree) into the scene as "name(Clone)".</summary>
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var source = original as GameObject ?? (original as Component).gameObject;
-            var copy = Engine.Copy(source);
+            var copy = Engine.Copy(original);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Engine.Enter(copy);
-            return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
+            return copy;
         }
 
-        public static void Destroy(Object obj) => Engine.Destroy(obj as GameObject ?? (obj as Component).gameObject);
+        public static void Destroy(Object obj) => Engine.Destroy((GameObject)obj);
 
         /// <summary>Returns an array of the given element type, holding the components of active objects.</summary>
         public static Object[] FindObjectsOfType(Type type)

@@ -49,7 +49,7 @@ public abstract class GameTest : IDisposable
     protected static GameObject[] Bots() => Engine.SceneObjects().Where(o => o.name == "Bot(Clone)").ToArray();
 
     /// <summary>Loads the match with the player out of the orb field and the bots standing far apart, each with
-    /// a score of its own, so that nothing happens by chance.</summary>
+    /// a score of its own and no kills, so that nothing happens by chance.</summary>
     protected static GameObject[] LoadQuietMatch()
     {
         Load("PartidaOffline");
@@ -61,6 +61,7 @@ public abstract class GameTest : IDisposable
             bots[i].GetComponent<BotMovement>().enabled = false;
         }
         Commands.Wait(0.5f);
+        foreach (var player in UnityEngine.Object.FindObjectsOfType(typeof(Player)).Cast<Player>()) player.kills = 0;
         for (int i = 0; i < bots.Length; i++) bots[i].GetComponent<Player>().score = 500 + 17 * i;
         Get<Player>("player").score = 0;
         Frame();

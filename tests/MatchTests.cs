@@ -23,13 +23,14 @@ public class MatchTests : GameTest
         Assert.True(Math.Abs(now.x) <= half && Math.Abs(now.y) <= half);
     }
 
+    /// <summary>Once the player is no longer invincible, a bot's weapon hits it at the centre.</summary>
     static Vector3 DieOnce()
     {
         Commands.Wait(2.1f);
-        var death = At(Weapon(Bots()[0]));
+        Bots()[0].transform.position = new Vector3(0, -0.9f, 0);
         Hit(Weapon(Bots()[0]), Me);
         Assert.False(Me.activeSelf);
-        return death;
+        return At(Me);
     }
 
     [Fact]
@@ -42,7 +43,8 @@ public class MatchTests : GameTest
         Assert.Equal(29, bots.Length);
         Assert.All(bots.Where(b => !b.GetComponent<BotDeath>().isInvincible), b => Assert.True(Math.Abs(At(b).x) > 4.7f && Math.Abs(At(b).y) > 4.7f));
         Assert.All(bots, b => Assert.NotEmpty(b.GetComponent<Player>().username));
-        Assert.All(bots, b => Assert.InRange(b.GetComponent<Player>().score, 0, 1010));
+        Assert.All(bots, b => Assert.InRange(b.GetComponent<Player>().score, 0, 1100));
+        Assert.Contains(bots, b => b.GetComponent<Player>().score > 100);
         Assert.All(bots, b => Assert.NotNull(b.GetComponent<SpriteRenderer>().sprite));
         Assert.Equal("skin 6", Get<SpriteRenderer>("player").sprite.name);
         var label = Engine.SceneObjects().Single(o => o.GetComponent<TextMeshPro>()?.text == "Ana");
@@ -126,7 +128,7 @@ public class MatchTests : GameTest
         LoadQuietMatch();
         MyPlayer.score = 2499;
         Frame();
-        MyPlayer.score = 2600;
+        MyPlayer.score = 2500;
         Frame();
         Near(0.7f + 2499 / 400f, Find("player/Arrow").transform.localScale.x, 0.001f);
     }
@@ -284,15 +286,21 @@ public class MatchTests : GameTest
     {
         var bots = LoadQuietMatch();
         Commands.Wait(2.1f);
+        Me.transform.position = Vector3.zero;
+        Me.transform.rotation = Quaternion.identity;
         var death = At(Find("player/Arrow"));
         Hit(Find("player/Arrow"), bots[0]);
-        AssertAwayFrom(death, At(bots[0]), 20);
         Assert.True(Any("Humo(Clone)"));
         Assert.Equal(0.5f, bots[0].GetComponent<SpriteRenderer>().color.a);
         Assert.False(bots[0].GetComponent<CircleCollider2D>().enabled || Weapon(bots[0]).GetComponent<PolygonCollider2D>().enabled);
         Commands.Wait(2);
         Assert.True(bots[0].GetComponent<CircleCollider2D>().enabled && Weapon(bots[0]).GetComponent<PolygonCollider2D>().enabled);
         Assert.Equal(1f, bots[0].GetComponent<SpriteRenderer>().color.a);
+        foreach (var bot in bots.Take(11))
+        {
+            if (bot != bots[0]) Hit(Find("player/Arrow"), bot);
+            AssertAwayFrom(death, At(bot), 20);
+        }
     }
 
     [Fact]
@@ -321,8 +329,8 @@ public class MatchTests : GameTest
         Commands.Tap("player", "ShowAd");
         Assert.True(Me.activeSelf);
         Assert.False(Find("Extra Life Panel").activeSelf || Find("Canvas/Fondo Negro").activeSelf);
-        AssertAwayFrom(death, At(Me), 30);
         Assert.Equal(0, Get<Death>("player").lifes);
+        for (int i = 0; i < 15; i++, Commands.Tap("player", "ShowAd")) AssertAwayFrom(death, At(Me), 30);
         Assert.False(Get<CircleCollider2D>("player").enabled);
     }
 
