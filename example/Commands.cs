@@ -41,13 +41,13 @@ public static class Commands
     /// <summary>A tap on a button that calls the method on the object, then a frame.</summary>
     public static void Tap(string objectName, string method)
     {
-        var target = Find(objectName);
-        var component = target?.GetComponents<Component>().FirstOrDefault(c => c.GetType().GetMethod(method, System.Type.EmptyTypes) != null);
-        if (component == null) Console.WriteLine("no " + objectName + " with " + method);
+        var (component, call) = (Find(objectName)?.GetComponents<Component>() ?? new Component[0])
+            .Select(c => (c, c.GetType().GetMethod(method, System.Type.EmptyTypes))).FirstOrDefault(p => p.Item2 != null);
+        if (call == null) Console.WriteLine("no " + objectName + " with " + method);
         else
             try
             {
-                component.GetType().GetMethod(method, System.Type.EmptyTypes).Invoke(component, null);
+                call.Invoke(component, null);
             }
             catch (TargetInvocationException e)
             {

@@ -66,6 +66,7 @@ namespace UnityEngine
                 if (routines.Contains(routine) && routine.lastFrame != frame && time + 1e-6 >= routine.resumeAt) Step(routine);
             foreach (var o in doomed.ToList()) Remove(o);
             doomed.Clear();
+            StopRoutines();
             LoadPendingScene();
         }
 
@@ -74,7 +75,7 @@ namespace UnityEngine
             List<Component> waiting;
             while ((waiting = LiveComponents().Where(c => !c.started).ToList()).Count > 0)
                 foreach (var c in waiting)
-                    if (!c.started && c.gameObject.Live && Enabled(c))
+                    if (c.gameObject.Live && Enabled(c))
                     {
                         c.started = true;
                         Send(c, "Start");
@@ -112,7 +113,6 @@ namespace UnityEngine
             foreach (var part in o.Tree()) part.destroyed = true;
             if (o.transform.parent != null) o.transform.parent.children.Remove(o.transform);
             roots.Remove(o);
-            StopRoutines();
         }
 
         /// <summary>Runs Awake and OnEnable for the components of an object tree that has just come alive.</summary>

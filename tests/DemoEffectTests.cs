@@ -13,8 +13,6 @@ public class DemoEffectTests : GameTest
         return o.AddComponent<T>();
     }
 
-    static void Near(float expected, float actual) => Assert.InRange(actual, expected - 0.05f, expected + 0.05f);
-
     [Fact]
     public void RandomDirTurnsWithinItsBounds()
     {

@@ -45,6 +45,7 @@ public abstract class GameTest : IDisposable
     protected static T Get<T>(string path) => Find(path).GetComponent<T>();
     protected static bool Shown(string path) => Find(path).activeInHierarchy;
     protected static int Pref(string key) => PlayerPrefs.GetInt(key);
+    protected static void Near(float expected, float actual, float within = 0.05f) => Assert.InRange(actual, expected - within, expected + within);
 
     protected static GameObject[] Bots() => Engine.SceneObjects().Where(o => o.name == "Bot(Clone)").ToArray();
 

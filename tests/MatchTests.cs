@@ -15,8 +15,6 @@ public class MatchTests : GameTest
     static bool Any(string name) => Engine.SceneObjects().Any(o => o.name == name);
     static GameObject Weapon(GameObject owner) => owner.transform.GetChild(0).gameObject;
 
-    static void Near(float expected, float actual, float within = 0.05f) => Assert.InRange(actual, expected - within, expected + within);
-
     static void AssertAwayFrom(Vector3 death, Vector3 now, float half)
     {
         Assert.True(Math.Abs(now.x - death.x) >= 8 && Math.Abs(now.y - death.y) >= 8, $"{now} too near {death}");
