@@ -1,6 +1,8 @@
 // Stand-in for the engine's 2D physics, plain: circles (CircleCollider2D, PolygonCollider2D) and
 // axis-aligned boxes (BoxCollider2D) sized by their object's own scale; bodies move by velocity;
-// a pair that starts to overlap gets OnTriggerEnter2D or OnCollisionEnter2D; no pushing apart.
+// a pair that starts to overlap gets OnTriggerEnter2D or OnCollisionEnter2D. Bodies don't push each
+// other apart, but a box of no body that is no trigger (a Border) is solid: a body's own non-trigger
+// collider that overlaps it is moved straight out of it, the shortest way, after the contacts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -94,6 +96,27 @@ namespace UnityEngine
                 Enter(a, b, trigger);
                 Enter(b, a, trigger);
             }
+            var solids = shapes.Where(s => s.body == null && s.box && !s.collider.isTrigger).ToList();
+            foreach (var shape in shapes.Where(s => s.body != null && !s.collider.isTrigger && s.collider.gameObject.Live))
+                foreach (var solid in solids.Where(s => !ignored.Contains(Key(shape.collider, s.collider))))
+                {
+                    var moved = ShapeOf(shape.collider);
+                    if (Overlap(moved, solid)) shape.body.transform.position += (Vector3)Out(moved, solid);
+                }
+        }
+
+        /// <summary>The shortest move that takes a out of the box b, which it overlaps.</summary>
+        static Vector2 Out(Shape a, Shape b)
+        {
+            float dx = a.x - b.x, dy = a.y - b.y, ax = a.box ? a.halfWidth : a.radius, ay = a.box ? a.halfHeight : a.radius;
+            float nearX = Math.Clamp(a.x, b.x - b.halfWidth, b.x + b.halfWidth), nearY = Math.Clamp(a.y, b.y - b.halfHeight, b.y + b.halfHeight);
+            if (!a.box && (nearX != a.x || nearY != a.y))
+            {
+                float fromX = a.x - nearX, fromY = a.y - nearY, distance = (float)Math.Sqrt(fromX * fromX + fromY * fromY);
+                return new Vector2(fromX, fromY) * ((a.radius - distance) / distance);
+            }
+            float depthX = ax + b.halfWidth - Math.Abs(dx), depthY = ay + b.halfHeight - Math.Abs(dy);
+            return depthX < depthY ? new Vector2(dx < 0 ? -depthX : depthX, 0) : new Vector2(0, dy < 0 ? -depthY : depthY);
         }
 
         static void Enter(Collider2D self, Collider2D other, bool trigger)
