@@ -109,10 +109,10 @@ namespace UnityEngine
         static Vector2 Out(Shape a, Shape b)
         {
             float dx = a.x - b.x, dy = a.y - b.y, ax = a.box ? a.halfWidth : a.radius, ay = a.box ? a.halfHeight : a.radius;
-            float nearX = Math.Clamp(a.x, b.x - b.halfWidth, b.x + b.halfWidth), nearY = Math.Clamp(a.y, b.y - b.halfHeight, b.y + b.halfHeight);
-            if (!a.box && (nearX != a.x || nearY != a.y))
+            var near = Nearest(b, a);
+            if (!a.box && (near.x != a.x || near.y != a.y))
             {
-                float fromX = a.x - nearX, fromY = a.y - nearY, distance = (float)Math.Sqrt(fromX * fromX + fromY * fromY);
+                float fromX = a.x - near.x, fromY = a.y - near.y, distance = (float)Math.Sqrt(fromX * fromX + fromY * fromY);
                 return new Vector2(fromX, fromY) * ((a.radius - distance) / distance);
             }
             float depthX = ax + b.halfWidth - Math.Abs(dx), depthY = ay + b.halfHeight - Math.Abs(dy);
@@ -151,11 +151,16 @@ namespace UnityEngine
             float dx = a.x - b.x, dy = a.y - b.y, reach = a.radius;
             if (b.box)
             {
-                dx = a.x - Math.Clamp(a.x, b.x - b.halfWidth, b.x + b.halfWidth);
-                dy = a.y - Math.Clamp(a.y, b.y - b.halfHeight, b.y + b.halfHeight);
+                var near = Nearest(b, a);
+                dx = a.x - near.x;
+                dy = a.y - near.y;
             }
             else reach += b.radius;
             return dx * dx + dy * dy < reach * reach;
         }
+
+        /// <summary>The point of the box nearest to the centre of a.</summary>
+        static Vector2 Nearest(Shape box, Shape a) =>
+            new Vector2(Math.Clamp(a.x, box.x - box.halfWidth, box.x + box.halfWidth), Math.Clamp(a.y, box.y - box.halfHeight, box.y + box.halfHeight));
     }
 }
