@@ -57,6 +57,11 @@ public class Death : MonoBehaviour {
             deathPos = transform.position;
             GameObject humoInstantiate = Instantiate(humoParticle, new Vector3(transform.position.x, transform.position.y, -5), Quaternion.identity);
             soundDeath.Play();
+            // A bot has no panels: it comes straight back.
+            if (this.gameObject.name != "player") {
+                Respawn();
+                return;
+            }
             // With one life left the extra-life offer is shown; any other count goes straight to
             // the restart panel.
             if (lifes == 1) {
@@ -82,7 +87,8 @@ public class Death : MonoBehaviour {
         killText.text = "歼敌数: " + this.gameObject.GetComponent<Player>().kills.ToString();
         scoreText.text = "分数: " + this.gameObject.GetComponent<Player>().score.ToString();
 
-        if (new AndroidJavaClass("org.roid.sharp.ILBridge").CallStatic<int>("getMediaFlag") != 0) {
+        // The bridge exists on Android builds only.
+        if (Application.platform == RuntimePlatform.Android && new AndroidJavaClass("org.roid.sharp.ILBridge").CallStatic<int>("getMediaFlag") != 0) {
             new AndroidJavaClass("org.roid.sharp.ILBridge").CallStatic("mediaLoadBanner", false);
         }
 

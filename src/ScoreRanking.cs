@@ -36,8 +36,8 @@ public class ScoreRanking : MonoBehaviour {
     }
 
     private void Update() {
-        // Spins until 30 players exist (29 bots plus the player); fewer stalls the frame.
-        while (players.Length < 30) {
+        // Searches again each frame until 30 players exist (29 bots plus the player).
+        if (players.Length < 30) {
             players = (Player[])FindObjectsOfType(typeof(Player));
         }
         // The negated compare sorts highest score first.
@@ -54,6 +54,8 @@ public class ScoreRanking : MonoBehaviour {
                 players[a].score++;
             }
         }
+        // The loop stops before the last player, so a former leader who falls last loses the crown here.
+        players[players.Length - 1].corona.SetActive(false);
         // Needs at least five players to fill the five rows.
         for (int a = 0; a < 5; a++) {
             textScore[a].text = players[a].score.ToString();

@@ -18,4 +18,11 @@ public class UsernameScreen : MonoBehaviour {
         textoName.transform.position = new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z);
         textoName.gameObject.GetComponentInChildren<TMPro.TextMeshPro>().text = gameObject.GetComponent<Player>().username;
     }
+
+    /// <summary>
+    /// The label goes with its owner.
+    /// </summary>
+    private void OnDestroy() {
+        Destroy(textoName);
+    }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the engine's player loop: the scene's objects, the scenes the start registers,
-// the frame (Start, FixedUpdate, physics, Update, coroutines, destroys, scene load), coroutines,
-// prefab copies and script messages; with Time, WaitForSeconds and SceneManager.
+// the frame (Start, FixedUpdate, physics, Update, coroutines, destroys with OnDestroy, scene load),
+// coroutines, prefab copies and script messages; with Time, WaitForSeconds and SceneManager.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -64,7 +64,7 @@ namespace UnityEngine
             SendToStarted("Update");
             foreach (var routine in routines.ToList())
                 if (routines.Contains(routine) && routine.lastFrame != frame && time + 1e-6 >= routine.resumeAt) Step(routine);
-            foreach (var o in doomed.ToList()) Remove(o);
+            for (int i = 0; i < doomed.Count; i++) Remove(doomed[i]);
             doomed.Clear();
             StopRoutines();
             LoadPendingScene();
@@ -105,12 +105,16 @@ namespace UnityEngine
 
         internal static void Destroy(GameObject o)
         {
-            if (!doomed.Contains(o)) doomed.Add(o);
+            if (o != null && !doomed.Contains(o)) doomed.Add(o);
         }
 
         static void Remove(GameObject o)
         {
-            foreach (var part in o.Tree()) part.destroyed = true;
+            foreach (var part in o.Tree().Where(p => !p.destroyed).ToList())
+            {
+                foreach (var c in part.components.Where(c => c.awake).ToList()) Send(c, "OnDestroy");
+                part.destroyed = true;
+            }
             if (o.transform.parent != null) o.transform.parent.children.Remove(o.transform);
             roots.Remove(o);
         }

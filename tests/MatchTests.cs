@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using BeautifulTransitions.Scripts.Transitions.Components.GameObject;
 using TMPro;
 using UnityEngine;
@@ -48,6 +49,9 @@ public class MatchTests : GameTest
         var label = Engine.SceneObjects().Single(o => o.GetComponent<TextMeshPro>()?.text == "Ana");
         Assert.Equal(At(Me) + new Vector3(0, 1, 0), At(label));
         Assert.Equal(30, Engine.SceneObjects().Count(o => o.name == "Name Label(Clone)"));
+        UnityEngine.Object.Destroy(bots[0]);
+        Frame();
+        Assert.Equal(29, Engine.SceneObjects().Count(o => o.name == "Name Label(Clone)"));
 
         LoadQuietMatch();
         Assert.Equal((At(Me).x, At(Me).y), (At(Find("Main Camera")).x, At(Find("Main Camera")).y));
@@ -228,6 +232,17 @@ public class MatchTests : GameTest
         bots[0].GetComponent<Player>().score = 9000;
         Frame();
         Assert.Equal(new[] { 9000, 9001 }, new[] { MyPlayer.score, bots[0].GetComponent<Player>().score }.OrderBy(s => s));
+    }
+
+    [Fact]
+    public void RankingGoesOnWithFewerThanThirtyPlayers()
+    {
+        LoadQuietMatch();
+        var ranking = Get<ScoreRanking>("Canvas");
+        ranking.players = new Player[0];
+        Me.SetActive(false);
+        Assert.True(Task.Run(Frame).Wait(5000), "the frame never ended");
+        Assert.Equal(29, ranking.players.Length);
     }
 
     [Fact]
