@@ -33,7 +33,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P1_MatchSetUp()
+    public void MatchSetUp()
     {
         PlayerPrefs.SetInt("skinPlayer", 6);
         PlayerPrefs.SetString("Username", "Ana");
@@ -61,7 +61,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P2_MoveAndSprint()
+    public void MoveAndSprint()
     {
         LoadQuietMatch();
         var movement = Get<PlayerMovement>("player");
@@ -100,7 +100,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P3_ThrowTurnsBackAndReturns()
+    public void ThrowTurnsBackAndReturns()
     {
         LoadQuietMatch();
         var attack = Get<Attack>("player/Arrow");
@@ -136,7 +136,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P4_KillReward()
+    public void KillReward()
     {
         var bots = LoadQuietMatch();
         Commands.Wait(2.1f);
@@ -171,7 +171,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P5_OrbsArePulledInAndScore()
+    public void OrbsArePulledInAndScore()
     {
         var bots = LoadQuietMatch();
         var orbs = GameObject.FindGameObjectsWithTag("Bola");
@@ -206,7 +206,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P6_Hud()
+    public void Hud()
     {
         PlayerPrefs.SetString("Username", "Ana");
         var bots = LoadQuietMatch();
@@ -246,7 +246,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P7_BotsWanderChaseAndThrow()
+    public void BotsWanderChaseAndThrow()
     {
         Load("PartidaOffline");
         Commands.Wait(2.1f);
@@ -295,7 +295,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P8_BotDeathAndRespawn()
+    public void BotDeathAndRespawn()
     {
         var bots = LoadQuietMatch();
         Commands.Wait(2.1f);
@@ -317,7 +317,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P9_PlayerDeath()
+    public void PlayerDeath()
     {
         PlayerPrefs.SetInt("RemoveAds", 1);
         LoadQuietMatch();
@@ -335,7 +335,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P10_ExtraLifeByAd()
+    public void ExtraLifeByAd()
     {
         LoadQuietMatch();
         var death = DieOnce();
@@ -371,7 +371,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P11_QuitAndRestartKeepTotals()
+    public void QuitAndRestartKeepTotals()
     {
         foreach (var (key, value) in new[] { ("totalGames", 2), ("totalKills", 10), ("totalScore", 1000), ("topKills", 5), ("topScore", 100) })
             PlayerPrefs.SetInt(key, value);
@@ -389,7 +389,7 @@ public class MatchTests : GameTest
     }
 
     [Fact]
-    public void P12_SmokeGoesAndCrownTurns()
+    public void SmokeGoesAndCrownTurns()
     {
         var bots = LoadQuietMatch();
         Commands.Wait(2.1f);

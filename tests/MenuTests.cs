@@ -13,7 +13,7 @@ public class MenuTests : GameTest
     static void Tap(string target, string method) => Commands.Tap(target, method);
 
     [Fact]
-    public void M1_MenuOpensWithStoredChoices()
+    public void MenuOpensWithStoredChoices()
     {
         PlayerPrefs.SetString("Username", "Ana");
         PlayerPrefs.SetInt("Skin12", 1);
@@ -32,7 +32,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M2_PlayStartsTheMatch()
+    public void PlayStartsTheMatch()
     {
         Load("Menu");
         Tap("Menu", "Play");
@@ -41,7 +41,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M3_SkinsMenuAndBack()
+    public void SkinsMenuAndBack()
     {
         Load("Menu");
         Tap("Menu", "MenuSkins");
@@ -57,7 +57,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M4_SoundMutesEverySource()
+    public void SoundMutesEverySource()
     {
         Load("Menu");
         Assert.Equal("soundOn", Get<Image>("Sound").sprite.name);
@@ -71,7 +71,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M5_CouponBranches()
+    public void CouponBranches()
     {
         Load("Menu");
         Tap("Menu", "Coupon");
@@ -91,7 +91,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M6_LinksOpenTheirUrls()
+    public void LinksOpenTheirUrls()
     {
         Load("Menu");
         foreach (var link in new[] { "PrivacyPolicy", "Twitter", "Instagram", "YouTube" }) Tap("Menu", link);
@@ -100,7 +100,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M7_DarkOverlayTakesTaps()
+    public void DarkOverlayTakesTaps()
     {
         Load("Menu");
         Tap("Menu", "FondoNegroOn");
@@ -110,7 +110,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M8_SlotsShowTheirState()
+    public void SlotsShowTheirState()
     {
         PlayerPrefs.SetInt("TrySkin", 4);
         PlayerPrefs.SetInt("skinPlayer", 3);
@@ -129,7 +129,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M9_VideoEquipsTheSkin()
+    public void VideoEquipsTheSkin()
     {
         Load("Menu");
         Tap("Menu", "MenuSkins");
@@ -139,7 +139,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M10_UnlockBySocialLinkOrAd()
+    public void UnlockBySocialLinkOrAd()
     {
         Load("Menu");
         Tap("Menu", "MenuSkins");
@@ -158,7 +158,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M11_TrialSkinForOneGame()
+    public void TrialSkinForOneGame()
     {
         Load("Menu");
         Tap(Skins + "9", "TryAd");
@@ -167,7 +167,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M12_EquipButton()
+    public void EquipButton()
     {
         Load("Menu");
         Tap("Menu", "MenuSkins");
@@ -183,7 +183,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M13_NoWatchAdButtonsWithoutAds()
+    public void NoWatchAdButtonsWithoutAds()
     {
         Load("Menu");
         Tap("Menu", "MenuSkins");
@@ -195,7 +195,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M14_StatsShowStoredTotals()
+    public void StatsShowStoredTotals()
     {
         foreach (var (key, value) in new[] { ("totalGames", 3), ("totalKills", 14), ("totalScore", 900), ("topKills", 6), ("topScore", 420) })
             PlayerPrefs.SetInt(key, value);
@@ -204,7 +204,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M15_AchievementThresholds()
+    public void AchievementThresholds()
     {
         foreach (var (key, value) in new[] { ("totalScore", 25000), ("topKills", 19), ("topScore", 2000), ("totalKills", 499) })
             PlayerPrefs.SetInt(key, value);
@@ -213,7 +213,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M16_RatePromptAfterEightGames()
+    public void RatePromptAfterEightGames()
     {
         PlayerPrefs.SetInt("totalGames", 8);
         Load("Menu");
@@ -239,7 +239,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void M17_RemoveAdsOnlyWhenPaid()
+    public void RemoveAdsOnlyWhenPaid()
     {
         Load("Menu");
         Tap("IAP", "BuyRemoveAds");
