@@ -55,7 +55,7 @@ public class Death : MonoBehaviour {
         if (collision.gameObject.tag == "Arrow") {
             isDead = true;
             deathPos = transform.position;
-            GameObject humoInstantiate = Instantiate(humoParticle, new Vector3(transform.position.x, transform.position.y, -5), Quaternion.identity);
+            Instantiate(humoParticle, new Vector3(transform.position.x, transform.position.y, -5), Quaternion.identity);
             soundDeath.Play();
             // A bot has no panels: it comes straight back.
             if (this.gameObject.name != "player") {
