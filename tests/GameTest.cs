@@ -18,8 +18,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        var prefs = Path.Combine(Path.GetTempPath(), "arena-tests-" + Guid.NewGuid() + ".txt");
-        PlayerPrefs.FilePath = prefs;
+        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "arena-tests-" + Guid.NewGuid() + ".txt");
         Advertisement.TestResult = ShowResult.Finished;
         UnityPurchasing.TestPays = false;
         Scenes.Register();
