@@ -78,7 +78,7 @@ public class MenuTests : GameTest
         Commands.Run("type Cupon Input NOPE");
         Tap("Menu", "Coupon");
         Assert.Equal(2, Output.Split("[audio] Coupon No").Length - 1);
-        Assert.Equal(0, Enumerable.Range(0, 23).Sum(i => Pref("Skin" + i)));
+        Assert.Equal(0, Enumerable.Range(0, Scenes.SkinCount).Sum(i => Pref("Skin" + i)));
         Commands.Run("type Cupon Input 2808");
         Tap("Menu", "Coupon");
         Assert.All(Enumerable.Range(5, 18), i => Assert.Equal(i == 12 ? 0 : 1, Pref("Skin" + i)));
@@ -116,7 +116,7 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("skinPlayer", 3);
         Load("Menu");
         Tap("Menu", "MenuSkins");
-        Assert.All(Enumerable.Range(0, 23), i => Assert.Equal(1, Pref("Skin" + i)));
+        Assert.All(Enumerable.Range(0, Scenes.SkinCount), i => Assert.Equal(1, Pref("Skin" + i)));
         Assert.Equal(0, Pref("TrySkin"));
         PlayerPrefs.SetInt("Skin13", 0);
         Frame();
